@@ -175,7 +175,7 @@ namespace Alpha.ProcesoIXRONEX
                         double auxPPesonetoSfPkg = 0;
                         // The package count is a single five-character field with no separate
                         // decimal part.
-                        if (double.TryParse(line.Substring(246, 5).TrimStart('0').TrimEnd('0').Replace(".", ","), out auxPPesonetoSfPkg))
+                        if (double.TryParse(line.Substring(246, 5).TrimStart('0').Replace(".", ","), out auxPPesonetoSfPkg))
                         {
                             document.EIQryPackage = auxPPesonetoSfPkg;
                         }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using System.Collections.Generic;
+using System.Reflection;
 using Alpha.Proceso.IXRONEX.DA.Entidades;
 
 namespace Alpha.Proceso.IXRONEX.DA.DA
@@ -321,16 +322,27 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
             }
         }
 
+        /// <summary>
+        /// Each line is an item (EI) of the interno. Columns fill the Document properties of the
+        /// same name, ignoring case; null columns leave the default values.
+        /// </summary>
         private Document loadDocument(IDataReader dr)
         {
             Document _document = new Document();
+            _document.EI = true;
+            _document.InternoSintia = dr["interno"].ToString();
+            for (int i = 0; i < dr.FieldCount; i++)
+            {
+                PropertyInfo propiedad = typeof(Document).GetProperty(dr.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                if (propiedad != null && !Convert.IsDBNull(dr[i]))
+                    propiedad.SetValue(_document, Convert.ChangeType(dr[i], propiedad.PropertyType));
+            }
             return _document;
         }
 
         private Document loadDocumentManual(IDataReader dr)
         {
-            Document _document = new Document();
-            return _document;
+            return loadDocument(dr);
         }
     }
 }

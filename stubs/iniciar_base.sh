@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Stand-in for the customs system's SQL Server: starts Debian's PostgreSQL 15 on this machine, creates
+# the program's role and database, and loads the schema and the stand-in data afresh. Run as root.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+pg_ctlcluster 15 main start 2>/dev/null || pg_ctlcluster 15 main status >/dev/null
+su postgres -c "psql -q -v ON_ERROR_STOP=1" <<'SQL'
+select 'create role alpha login password ''alpha''' where not exists (select from pg_roles where rolname = 'alpha') \gexec
+drop database if exists alpha;
+create database alpha owner alpha;
+SQL
+PGPASSWORD=alpha psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U alpha -d alpha -f 001_AlphaProcesoIXRONEXDA/sql/schema.sql -f stubs/datos.sql
