@@ -165,6 +165,14 @@ namespace Alpha.ProcesoIXRONEX.Tests
         }
 
         /// <summary>
+        /// The rows of the interno's operation: its header, items and cancellations.
+        /// </summary>
+        public static long FilasDeOperacion(string interno)
+        {
+            return (long)Leer("select (select count(*) from dbo.caratulaIXRONEX where interno = @p0) + (select count(*) from dbo.articulosIXRONEX where interno = @p0) + (select count(*) from dbo.cancelacionesIXRONEX where interno = @p0)", interno).Single()[0];
+        }
+
+        /// <summary>
         /// Removes every row of these internos from the tables that the program writes.
         /// </summary>
         public static void Borrar(params string[] internos)

@@ -114,9 +114,8 @@ namespace Alpha.ProcesoIXRONEX.Tests
 
                 Assert.True(SqlFactoryDA.getCaratulaDA().DeleteInternoByID(interno));
 
-                string cuenta = "select (select count(*) from dbo.caratulaIXRONEX where interno = @p0) + (select count(*) from dbo.articulosIXRONEX where interno = @p0) + (select count(*) from dbo.cancelacionesIXRONEX where interno = @p0)";
-                Assert.Equal(0L, Base.Leer(cuenta, interno).Single()[0]);
-                Assert.Equal(4L, Base.Leer(cuenta, otro).Single()[0]);
+                Assert.Equal(0L, Base.FilasDeOperacion(interno));
+                Assert.Equal(4L, Base.FilasDeOperacion(otro));
             }
             finally
             {

@@ -53,11 +53,6 @@ namespace Alpha.ProcesoIXRONEX.Tests
             tabla.CurrentCell = tabla.Rows[Enumerable.Range(0, vista.RowCount).Single(i => ((Caratula)vista.GetRow(i)).Interno == interno)].Cells[0];
         }
 
-        private long Filas(string interno)
-        {
-            return (long)Base.Leer("select (select count(*) from dbo.caratulaIXRONEX where interno = @p0) + (select count(*) from dbo.articulosIXRONEX where interno = @p0) + (select count(*) from dbo.cancelacionesIXRONEX where interno = @p0)", interno).Single()[0];
-        }
-
         [Fact]
         public void AlIniciarListaLosInternosMasNuevosPrimeroYLosCatalogos()
         {
@@ -103,8 +98,8 @@ namespace Alpha.ProcesoIXRONEX.Tests
 
             Assert.True(form.IsDisposed);
             Assert.Equal(catalogo, Base.Leer("select catalogo from dbo.caratulaIXRONEX where interno = @p0", viejo).Single()[0]);
-            Assert.Equal(4L, Filas(viejo));
-            Assert.Equal(0L, Filas(nuevo));
+            Assert.Equal(4L, Base.FilasDeOperacion(viejo));
+            Assert.Equal(0L, Base.FilasDeOperacion(nuevo));
         }
 
         [Fact]
@@ -122,7 +117,7 @@ namespace Alpha.ProcesoIXRONEX.Tests
 
             Assert.True(form.IsDisposed);
             Assert.Equal(catalogo, Base.Leer("select catalogo from dbo.caratulaIXRONEX where interno = @p0", nuevo).Single()[0]);
-            Assert.Equal(4L, Filas(nuevo));
+            Assert.Equal(4L, Base.FilasDeOperacion(nuevo));
         }
 
         [Fact]
@@ -152,7 +147,7 @@ namespace Alpha.ProcesoIXRONEX.Tests
                 Assert.Contains("linea Nº 4 del ER", respuestas.Mensajes[1]);
                 Assert.Contains("No se encuentra ERMoneda", respuestas.Mensajes[1]);
             }
-            Assert.Equal(0L, Filas(viejo));
+            Assert.Equal(0L, Base.FilasDeOperacion(viejo));
         }
 
         [Fact]
