@@ -19,7 +19,8 @@ namespace Alpha.Proceso.IXRONEX.DA
         /// <summary>
         /// Resolves the connection settings for the given entity and stores the connection string
         /// in the shared Connection field. Only SQL Server and Access entries set it; any other
-        /// type leaves the previous value in place.
+        /// type leaves the previous value in place. A failed lookup, or an entity with no entry,
+        /// throws to the caller.
         /// </summary>
         public static void Conectar(string Entidad)
         {
@@ -49,9 +50,9 @@ namespace Alpha.Proceso.IXRONEX.DA
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string error = e.StackTrace.ToString();
+                throw;
             }
         }
     }

@@ -20,6 +20,12 @@ namespace Alpha.ProcesoIXRONEX.Tests
         }
 
         [Fact]
+        public void ConectarFallaSiLaEntidadNoTieneConexion()
+        {
+            Assert.ThrowsAny<Exception>(() => LeerDataAccess.Conectar("NOEXISTE"));
+        }
+
+        [Fact]
         public void GetCatalogosDevuelveCadaCatalogoConSuDescripcion()
         {
             string catalogo = Base.NuevoInterno();

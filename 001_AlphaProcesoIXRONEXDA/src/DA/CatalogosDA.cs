@@ -84,6 +84,11 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
         {
             List<Articulo> _ncm = new List<Articulo>();
             SqlDataReader dr = null;
+            // An empty list matches no article.
+            if (listArticulos.Count == 0)
+            {
+                return _ncm;
+            }
             string query = "select idarticulo, ncm, sufijos from catarticulos where idarticulo in (";
             for (int i = 0; i <= listArticulos.Count; i++)
             {
