@@ -62,7 +62,7 @@ namespace Alpha.ProcesoIXRONEX
                     if (line.Substring(0, 2).Contains("EI"))
                     {
                         document.EI = true;
-                        document.EIViaje = line.Substring(3, 7).Trim();
+                        document.EIViaje = line.Substring(2, 8).Trim();
                         document.EICodDoc = line.Substring(10, 2).Trim();
                         document.EINroDoc = line.Substring(12, 8).Trim();
                         document.EILinea = line.Substring(20, 6).Trim();
@@ -186,7 +186,7 @@ namespace Alpha.ProcesoIXRONEX
                         document.EIIntereses = line.Substring(324, 10).Trim();
                         document.EICalidad = line.Substring(334, 5).Trim();
                         document.EIMtoSinGiroDivisas = line.Substring(339, 10).Trim();
-                        document.EIMtoConGiroDivisas = line.Substring(339, 10).Trim();
+                        document.EIMtoConGiroDivisas = line.Substring(349, 10).Trim();
                         document.EIK02Item = line.Substring(359, 12).Trim();
                         document.EIK03Item = line.Substring(349, 4).Trim();
                         document.EIImporteC = line.Substring(367, 10).Trim();
@@ -315,8 +315,8 @@ namespace Alpha.ProcesoIXRONEX
                         }
 
                         //Peso Neto
-                        string pNeto = line.Substring(132, 9).Trim();
-                        string pNetoD = line.Substring(141, 3).Trim();
+                        string pNeto = line.Substring(131, 9).Trim();
+                        string pNetoD = line.Substring(140, 3).Trim();
                         string pNetoCompleto = pNeto + "," + pNetoD;
                         double pNetoFinal = 0;
                         if (double.TryParse(pNetoCompleto.TrimStart('0').TrimEnd('0').Replace(".", ","), out pNetoFinal))

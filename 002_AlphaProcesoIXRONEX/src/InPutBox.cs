@@ -56,6 +56,7 @@ namespace Alpha.ProcesoIXRONEX
 
             DialogResult dialogResult = form.ShowDialog();
             sim = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
     }

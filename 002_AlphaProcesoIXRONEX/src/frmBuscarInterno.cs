@@ -88,13 +88,12 @@ namespace Alpha.ProcesoIXRONEX
                 // The picker values are read inside the worker lambda, that is off the UI thread.
                 List<Caratula> reporte = await Task.Run(() => SqlFactoryDA.getCaratulaDA().getInternosFromSintia(dtp_desde.Value, dtp_hasta.Value));
                 cargarGrilla(reporte);
-                // On an exception this line is skipped, so the progress bar and wait label stay
-                // visible.
                 SetVisible(false);
             }
             catch (Exception ex)
             {
                 Utilidades.setError(ex, "Error al cargar los internos desde la base");
+                SetVisible(false);
                 MessageBox.Show("Error al intentar cargar los internos");
             }
         }
@@ -182,11 +181,11 @@ namespace Alpha.ProcesoIXRONEX
             switch (e.KeyCode)
             {
                 case Keys.Enter:
-                    // Enter always tries to select an interno first, so a key press in the date
-                    // pickers may start an operation before the list reloads.
-                    seleccionarInterno();
-                    // The reload only runs when a date picker has focus; Enter elsewhere only
-                    // selects.
+                    // Enter in a date picker only reloads the list; Enter elsewhere only selects.
+                    if (!dtp_desde.Focused && !dtp_hasta.Focused)
+                    {
+                        seleccionarInterno();
+                    }
                     if (dtp_desde.Focused || dtp_hasta.Focused)
                     {
                         await loadInternos();
@@ -211,6 +210,7 @@ namespace Alpha.ProcesoIXRONEX
             {
                 pathFile = openFileDialog1.FileName;
             }
+            openFileDialog1.Dispose();
         }
 
         /// <summary>
@@ -241,13 +241,8 @@ namespace Alpha.ProcesoIXRONEX
 
                         if (pregunta == DialogResult.Yes)
                         {
-                            // Replacement deletes the existing interno first, then saves; if
-                            // guardarOperacion throws after the delete, the earlier data is
-                            // already gone and no exception is caught here.
-                            SqlFactoryDA.getCaratulaDA().DeleteInternoByID(interno);
-                            // SelectedItem is dereferenced without a null check;
-                            // seleccionarInterno checks SelectedIndex before calling,
-                            // btn_CrearOperacion_ItemClick does not.
+                            // guardarOperacion deletes the earlier rows of the interno in the
+                            // same transaction as the new ones, so a failed save keeps them.
                             SqlFactoryDA.getDocumentDA().guardarOperacion(interno, cboCatalogoSeleccionado.SelectedItem.ToString().Trim(), _Archivo);
                         }
                         else
@@ -278,10 +273,15 @@ namespace Alpha.ProcesoIXRONEX
         {
             if (pathFile != null)
             {
-                // levantarArchivo runs to completion before Close, so the form closes here even
-                // when the user cancels or the file reads as null.
-                levantarArchivo();
-                Close();
+                // levantarArchivo closes the form itself once the operation is saved.
+                if (cboCatalogoSeleccionado.SelectedIndex != -1)
+                {
+                    levantarArchivo();
+                }
+                else
+                {
+                    MessageBox.Show("Debe indicar el catalogo correspondiente antes de avanzar", "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                }
             }
             else
             {

@@ -21,12 +21,14 @@ namespace Alpha.ProcesoIXRONEX.Tests
 
             Document ei = documentos[1];
             Assert.True(ei.EI && !ei.EA && !ei.ER);
+            Assert.Equal("V0000001", ei.EIViaje);
             Assert.Equal(new DateTime(2024, 3, 15), ei.EIFechaPartida);
             Assert.Equal("PROD001", ei.EIProducto);
             Assert.Equal("8471300000", ei.EINADE);
             Assert.Equal("AA-BB-", ei.EISufijo1);
             Assert.Equal(new[] { 12.5, 3.25, 10, 12.5, 125, 50.5, 48 }, new[] { ei.EIInsumoT, ei.EIInsumoN, ei.EICustomQty, ei.EIPrecioUnit, ei.EIFob, ei.EIPresoBruto, ei.EIPresoNeto });
             Assert.Equal(10, ei.EIQryPackage);
+            Assert.Equal(new[] { "0000900000", "0001000000" }, new[] { ei.EIMtoSinGiroDivisas, ei.EIMtoConGiroDivisas });
             Assert.Equal(4.5, documentos[2].EICustomQty);
 
             Document ea = documentos[3];

@@ -72,15 +72,37 @@ namespace Alpha.ProcesoIXRONEX.Tests
                 Pantalla.Esperar(() => ((Caratula)vista.GetRow(0)).Interno == otro);
 
                 Base.Ejecutar("insert into dbo.caratula (interno, fechaalta) values (@p0, @p1)", ultimo, new DateTime(2099, 1, 4));
-                using (new Respuestas("OK"))
+                using (Respuestas respuestas = new Respuestas("OK"))
                 {
                     Pantalla.Tecla(Pantalla.Buscar<DateTimePicker>(form, "dtp_hasta"), Keys.Enter);
                     Pantalla.Esperar(() => ((Caratula)vista.GetRow(0)).Interno == ultimo);
+                    Assert.Empty(respuestas.Mensajes);
                 }
             }
             finally
             {
                 Base.Borrar(otro, ultimo);
+            }
+        }
+
+        [Fact]
+        public void SiLaListaNoSePuedeLeerSeAvisaYSeOcultaLaEspera()
+        {
+            Base.Ejecutar("alter table dbo.caratula rename to caratula_oculta");
+            try
+            {
+                using (frmBuscarInterno otra = new frmBuscarInterno())
+                using (Respuestas respuestas = new Respuestas("OK"))
+                {
+                    otra.Show();
+                    Pantalla.Esperar(() => respuestas.Mensajes.Count == 1);
+                    Assert.Equal("Error al intentar cargar los internos", respuestas.Mensajes[0]);
+                    Assert.False(Pantalla.Buscar<ProgressBar>(otra, "progressBar1").Visible);
+                }
+            }
+            finally
+            {
+                Base.Ejecutar("alter table dbo.caratula_oculta rename to caratula");
             }
         }
 
@@ -117,6 +139,28 @@ namespace Alpha.ProcesoIXRONEX.Tests
 
             Assert.True(form.IsDisposed);
             Assert.Equal(catalogo, Base.Leer("select catalogo from dbo.caratulaIXRONEX where interno = @p0", nuevo).Single()[0]);
+            Assert.Equal(4L, Base.FilasDeOperacion(nuevo));
+        }
+
+        [Fact]
+        public void SiElReemplazoNoSePuedeGuardarQuedaLaOperacionAnterior()
+        {
+            SqlFactoryDA.getDocumentDA().guardarOperacion(nuevo, "CAT01", new DocumentManager().ReadDocument(ArchivoTests.Ejemplo));
+            Base.Ejecutar(string.Format("alter table dbo.caratulaIXRONEX add constraint {0} check (catalogo <> '{0}')", catalogo));
+            try
+            {
+                Elegir(ArchivoTests.Ejemplo, nuevo);
+                combo.SelectedItem = catalogo;
+                using (new Respuestas("Yes", "Yes"))
+                {
+                    Pantalla.Tecla(tabla, Keys.Enter);
+                }
+            }
+            finally
+            {
+                Base.Ejecutar(string.Format("alter table dbo.caratulaIXRONEX drop constraint {0}", catalogo));
+            }
+            Assert.Equal("CAT01", Base.Leer("select catalogo from dbo.caratulaIXRONEX where interno = @p0", nuevo).Single()[0]);
             Assert.Equal(4L, Base.FilasDeOperacion(nuevo));
         }
 
