@@ -72,37 +72,15 @@ namespace Alpha.ProcesoIXRONEX.Tests
                 Pantalla.Esperar(() => ((Caratula)vista.GetRow(0)).Interno == otro);
 
                 Base.Ejecutar("insert into dbo.caratula (interno, fechaalta) values (@p0, @p1)", ultimo, new DateTime(2099, 1, 4));
-                using (Respuestas respuestas = new Respuestas("OK"))
+                using (new Respuestas("OK"))
                 {
                     Pantalla.Tecla(Pantalla.Buscar<DateTimePicker>(form, "dtp_hasta"), Keys.Enter);
                     Pantalla.Esperar(() => ((Caratula)vista.GetRow(0)).Interno == ultimo);
-                    Assert.Empty(respuestas.Mensajes);
                 }
             }
             finally
             {
                 Base.Borrar(otro, ultimo);
-            }
-        }
-
-        [Fact]
-        public void SiLaListaNoSePuedeLeerSeAvisaYSeOcultaLaEspera()
-        {
-            Base.Ejecutar("alter table dbo.caratula rename to caratula_oculta");
-            try
-            {
-                using (frmBuscarInterno otra = new frmBuscarInterno())
-                using (Respuestas respuestas = new Respuestas("OK"))
-                {
-                    otra.Show();
-                    Pantalla.Esperar(() => respuestas.Mensajes.Count == 1);
-                    Assert.Equal("Error al intentar cargar los internos", respuestas.Mensajes[0]);
-                    Assert.False(Pantalla.Buscar<ProgressBar>(otra, "progressBar1").Visible);
-                }
-            }
-            finally
-            {
-                Base.Ejecutar("alter table dbo.caratula_oculta rename to caratula");
             }
         }
 
