@@ -182,13 +182,13 @@ namespace Alpha.ProcesoIXRONEX
             {
                 case Keys.Enter:
                     // Enter in a date picker only reloads the list; Enter elsewhere only selects.
-                    if (!dtp_desde.Focused && !dtp_hasta.Focused)
-                    {
-                        seleccionarInterno();
-                    }
                     if (dtp_desde.Focused || dtp_hasta.Focused)
                     {
                         await loadInternos();
+                    }
+                    else
+                    {
+                        seleccionarInterno();
                     }
                     break;
 
