@@ -9,4 +9,4 @@ select 'create role alpha login password ''alpha''' where not exists (select fro
 drop database if exists alpha;
 create database alpha owner alpha;
 SQL
-PGPASSWORD=alpha psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U alpha -d alpha -f 001_AlphaProcesoIXRONEXDA/sql/schema.sql -f stubs/datos.sql
+PGPASSWORD=alpha psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U alpha -d alpha -f AlphaProcesoIXRONEXDA/sql/schema.sql -f stubs/datos.sql
