@@ -33,14 +33,14 @@ namespace Alpha.Proceso.IXRONEX.DA
                 if (dc != null && dc.Tipo == Tipos.SQL_SERVER)
                 {
                     tipoDeConexion = dc.Tipo.ToString();
-                    Connection = (string)dc.ConnectionStringNet;
+                    Connection = dc.ConnectionStringNet;
                 }
                 // For Access, the %ProgramFiles% placeholder in the connection string is replaced,
                 // ignoring case, with this machine's Program Files folder.
                 if (dc != null && dc.Tipo == Tipos.ACCESS)
                 {
                     tipoDeConexion = dc.Tipo.ToString();
-                    Connection = (string)dc.ConnectionStringNet;
+                    Connection = dc.ConnectionStringNet;
                     String pathSoftware = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
                     Connection = Regex.Replace(Connection, "%ProgramFiles%", pathSoftware, RegexOptions.IgnoreCase);
                 }

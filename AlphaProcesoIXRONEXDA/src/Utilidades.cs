@@ -71,10 +71,6 @@ namespace Alpha.Proceso.IXRONEX.DA
                 return;
             }
 
-
-            var tipoReporte = "Canales";
-            if (tipoReporte == "") tipoReporte = "tmp";
-
             SaveFileDialog sfd = new SaveFileDialog();
 
             // Slashes in the culture's short date are replaced because they cannot appear in a

@@ -82,12 +82,12 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
 
         public List<Articulo> getArticulosbyCatalogo(List<string> listArticulos)
         {
-            List<Articulo> _ncm = new List<Articulo>();
+            List<Articulo> _articulos = new List<Articulo>();
             SqlDataReader dr = null;
             // An empty list matches no article.
             if (listArticulos.Count == 0)
             {
-                return _ncm;
+                return _articulos;
             }
             string query = "select idarticulo, ncm, sufijos from catarticulos where idarticulo in (";
             for (int i = 0; i <= listArticulos.Count; i++)
@@ -110,7 +110,7 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                     using (SqlCommand command = new SqlCommand())
                     {
                         command.Connection = conn;
-                        command.CommandText = @query;
+                        command.CommandText = query;
                         for (int i = 0; i < listArticulos.Count; i++)
                         {
                             // Null entries are sent as DBNull.
@@ -119,9 +119,9 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         dr = command.ExecuteReader();
                         while (dr.Read())
                         {
-                            _ncm.Add(loadarticulos(dr));
+                            _articulos.Add(loadarticulos(dr));
                         }
-                        return _ncm;
+                        return _articulos;
                     }
                 }
             }

@@ -30,9 +30,9 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
             List<Caratula> caratulaIxronex = SqlDB.RecuperarRegistros<Caratula>("select * from dbo.caratulasadesa where interno=@interno", interno);
             List<Aduana> listaduanasIxronex = SqlDB.RecuperarRegistros<Aduana>("select * from dbo.AduanasIxronex",null);
             List<PaisClasifica> listaPaises = SqlDB.RecuperarRegistros<PaisClasifica>("select * from dbo.Pais_Clasifica",null);
-            List<Pais> listaPaisesIxronex = SqlDB.RecuperarRegistros<Pais>("select * from dbo.pais",null);
+            List<Pais> listaPais = SqlDB.RecuperarRegistros<Pais>("select * from dbo.pais",null);
             List<UnidadesIxronex> listaunidades = SqlDB.RecuperarRegistros<UnidadesIxronex>("select * from dbo.UnidadesIxroNex",null);
-            List<PaisesIxronex> listaPaisesIxronex2 = SqlDB.RecuperarRegistros<PaisesIxronex>("select * from dbo.PaisesIxronex", null);
+            List<PaisesIxronex> listaPaisesIxronex = SqlDB.RecuperarRegistros<PaisesIxronex>("select * from dbo.PaisesIxronex", null);
             List<MonedasIxronex> listaMonedas = SqlDB.RecuperarRegistros<MonedasIxronex>("select * from dbo.MonedasIxronex",null);
             // Transport modes are matched by Descripcion against ERVia when building the header.
             List<Via> listaVias = Vias.getViasIXRONEX();
@@ -146,7 +146,7 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         // A destination country is converted in two hops. First PaisesIxronex maps
                         // Equivalencia to ID. Then that ID has to exist as CodigoNumericoSIM in
                         // Pais_Clasifica, or null is sent.
-                        string PaisDestinoIxronex = listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERPaisDestino)?.ID;
+                        string PaisDestinoIxronex = listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERPaisDestino)?.ID;
                         PaisClasifica paisdestinoClas = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisDestinoIxronex);
                         if (paisdestinoClas != null)
                         {
@@ -160,10 +160,10 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         }
                         // A via that has no match is still passed to the procedure as its raw
                         // text. Only a blank via becomes NULL.
-                        Via vm = listaVias.FirstOrDefault(x => x.Descripcion == caratulaIxronex[0].ERVia);
-                        if (vm != null)
+                        Via via = listaVias.FirstOrDefault(x => x.Descripcion == caratulaIxronex[0].ERVia);
+                        if (via != null)
                         {
-                            cmd.Parameters.AddWithValue("@via", vm.ID);
+                            cmd.Parameters.AddWithValue("@via", via.ID);
                         }
                         else
                         {
@@ -180,10 +180,10 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         cmd.Parameters.AddWithValue("@cuittrans", caratulaIxronex[0].ERCuitTransp);
                         cmd.Parameters.AddWithValue("@trans", caratulaIxronex[0].ERNombrTransp);
 
-                        PaisesIxronex pb = listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERBandera);
-                        if (pb != null)
+                        PaisesIxronex bandera = listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERBandera);
+                        if (bandera != null)
                         {
-                            cmd.Parameters.AddWithValue("@bandera", pb.ID);
+                            cmd.Parameters.AddWithValue("@bandera", bandera.ID);
                         }
                         else
                         {
@@ -200,10 +200,10 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         cmd.Parameters.Add(pbulpes);
 
                         cmd.Parameters.AddWithValue("@dcbancos", caratulaIxronex[0].ERBanco);
-                        string mdx = listaMonedas.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERMoneda)?.ID;
+                        string moneda = listaMonedas.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERMoneda)?.ID;
                         // When the currency has no mapping, DOL is used. FOB, freight and
                         // insurance always share the same currency code.
-                        if (mdx == null)
+                        if (moneda == null)
                         {
                             cmd.Parameters.AddWithValue("@fobcoddivisas", "DOL");
                             cmd.Parameters.AddWithValue("@fletecoddivisas", "DOL");
@@ -211,9 +211,9 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         }
                         else
                         {
-                            cmd.Parameters.AddWithValue("@fobcoddivisas", mdx);
-                            cmd.Parameters.AddWithValue("@fletecoddivisas", mdx);
-                            cmd.Parameters.AddWithValue("@segurocoddivisas", mdx);
+                            cmd.Parameters.AddWithValue("@fobcoddivisas", moneda);
+                            cmd.Parameters.AddWithValue("@fletecoddivisas", moneda);
+                            cmd.Parameters.AddWithValue("@segurocoddivisas", moneda);
                         }
                         cmd.Parameters.AddWithValue("@DCEstMerc", "1");
                         cmd.Parameters.AddWithValue("@DCForzarEstMerc", DBNull.Value);
@@ -235,25 +235,25 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                         // listArticulos throws here and the transfer rolls back. Lookup order:
                         // PaisesIxronex by Equivalencia, then Pais_Clasifica by SIM code, then
                         // dbo.pais by ID, then NULL.
-                        if (listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == listArticulos[0].EIOrigen) != null)
+                        if (listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == listArticulos[0].EIOrigen) != null)
                         {
-                            PaisOrigenIxronex = listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == listArticulos[0].EIOrigen).ID;
+                            PaisOrigenIxronex = listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == listArticulos[0].EIOrigen).ID;
                         }
                         else
                         {
                             PaisOrigenIxronex = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == listArticulos[0].EIOrigen)?.CodigoNumericoSIM;
                         }
-                        PaisClasifica pa = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisOrigenIxronex);
-                        if (pa != null)
+                        PaisClasifica paisorigenClas = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisOrigenIxronex);
+                        if (paisorigenClas != null)
                         {
-                            cmd.Parameters.AddWithValue("@DCPaisOrigen", pa.CodigoNumericoSIM);
+                            cmd.Parameters.AddWithValue("@DCPaisOrigen", paisorigenClas.CodigoNumericoSIM);
                         }
                         else
                         {
-                            Pais p = listaPaisesIxronex.FirstOrDefault(x => x.ID == listArticulos[0].EIOrigen);
-                            if (p != null)
+                            Pais pais = listaPais.FirstOrDefault(x => x.ID == listArticulos[0].EIOrigen);
+                            if (pais != null)
                             {
-                                cmd.Parameters.AddWithValue("@DCPaisOrigen", p.ID);
+                                cmd.Parameters.AddWithValue("@DCPaisOrigen", pais.ID);
                             }
                             else
                             {
@@ -289,25 +289,25 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                             // This uses the same origin-country fallback chain as the header,
                             // applied to this item's EIOrigen.
                             string PaisOrigenIxronex = "";
-                            if (listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == articulo.EIOrigen) != null)
+                            if (listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == articulo.EIOrigen) != null)
                             {
-                                PaisOrigenIxronex = listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == articulo.EIOrigen).ID;
+                                PaisOrigenIxronex = listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == articulo.EIOrigen).ID;
                             }
                             else
                             {
                                 PaisOrigenIxronex = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == articulo.EIOrigen)?.CodigoNumericoSIM;
                             }
-                            PaisClasifica pais22 = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisOrigenIxronex);
-                            if (pais22 != null)
+                            PaisClasifica paisorigenClas = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisOrigenIxronex);
+                            if (paisorigenClas != null)
                             {
-                                cmd.Parameters.AddWithValue("@IdPais", pais22.CodigoNumericoSIM);
+                                cmd.Parameters.AddWithValue("@IdPais", paisorigenClas.CodigoNumericoSIM);
                             }
                             else
                             {
-                                Pais p = listaPaisesIxronex.FirstOrDefault(x => x.ID == articulo.EIOrigen);
-                                if (p != null)
+                                Pais pais = listaPais.FirstOrDefault(x => x.ID == articulo.EIOrigen);
+                                if (pais != null)
                                 {
-                                    cmd.Parameters.AddWithValue("@IdPais", p.ID);
+                                    cmd.Parameters.AddWithValue("@IdPais", pais.ID);
                                 }
                                 else
                                 {
@@ -317,22 +317,22 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                             // The item's @IdPaisProcedencia is taken from the header's destination
                             // country, not from the item. It is recomputed for every item with the
                             // same result.
-                            string PaisDestinoIxronex = listaPaisesIxronex2.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERPaisDestino)?.ID;
-                            PaisClasifica pais23 = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisDestinoIxronex);
-                            if (pais23 != null)
+                            string PaisDestinoIxronex = listaPaisesIxronex.FirstOrDefault(x => x.Equivalencia == caratulaIxronex[0].ERPaisDestino)?.ID;
+                            PaisClasifica paisdestinoClas = listaPaises.FirstOrDefault(x => x.CodigoNumericoSIM == PaisDestinoIxronex);
+                            if (paisdestinoClas != null)
                             {
-                                cmd.Parameters.AddWithValue("@IdPaisProcedencia", pais23.CodigoNumericoSIM);
+                                cmd.Parameters.AddWithValue("@IdPaisProcedencia", paisdestinoClas.CodigoNumericoSIM);
                             }
                             else
                             {
                                 cmd.Parameters.AddWithValue("@IdPaisProcedencia", DBNull.Value);
                             }
                             //Unidades
-                            UnidadesIxronex u = listaunidades.FirstOrDefault(x => x.Equivalencia == articulo.EICustomUM);
+                            UnidadesIxronex unidad = listaunidades.FirstOrDefault(x => x.Equivalencia == articulo.EICustomUM);
 
-                            if (u != null)
+                            if (unidad != null)
                             {
-                                cmd.Parameters.AddWithValue("@IdUnidad", u.ID);
+                                cmd.Parameters.AddWithValue("@IdUnidad", unidad.ID);
                             }
                             else
                             {
@@ -350,13 +350,13 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                             }
                             cmd.Parameters.AddWithValue("@SUFIJOS", articulo.EISufijo1);
 
-                            SqlParameter suma = new SqlParameter("@FOB", SqlDbType.Float);
-                            suma.Value = articulo.EIFob;
-                            cmd.Parameters.Add(suma);
+                            SqlParameter fob = new SqlParameter("@FOB", SqlDbType.Float);
+                            fob.Value = articulo.EIFob;
+                            cmd.Parameters.Add(fob);
 
-                            SqlParameter c = new SqlParameter("@Preciounitario", SqlDbType.Money);
-                            c.Value = articulo.EIPrecioUnit;
-                            cmd.Parameters.Add(c);
+                            SqlParameter precioUnitario = new SqlParameter("@Preciounitario", SqlDbType.Money);
+                            precioUnitario.Value = articulo.EIPrecioUnit;
+                            cmd.Parameters.Add(precioUnitario);
 
 
                             SqlParameter cantidad = new SqlParameter("@cantidad", SqlDbType.Float);
@@ -364,14 +364,13 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                             cmd.Parameters.Add(cantidad);
 
                             double unidadConvertida = 0;
-                            unidadConvertida = 0;
                             // Statistical quantity. For unit "SM" it is the net weight, otherwise
                             // the customs quantity. Any nonzero ValorRelacion overrides both.
                             // Example: EICustomUM "SM", EIPresoNeto 12.5 and ValorRelacion 0 give
                             // 12.5. With ValorRelacion 3, the result is 3.
                             if (articulo.EICustomUM == "SM")
                             {
-                                unidadConvertida = (articulo.EIPresoNeto);
+                                unidadConvertida = articulo.EIPresoNeto;
                             }
                             else
                             {
@@ -381,9 +380,9 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
                             {
                                 unidadConvertida = articulo.ValorRelacion;
                             }
-                            SqlParameter sp = new SqlParameter("@valorrelacionestadistica", SqlDbType.Float);
-                            sp.Value = unidadConvertida;
-                            cmd.Parameters.Add(sp);
+                            SqlParameter valorRelacion = new SqlParameter("@valorrelacionestadistica", SqlDbType.Float);
+                            valorRelacion.Value = unidadConvertida;
+                            cmd.Parameters.Add(valorRelacion);
 
                             SqlParameter ppesoneto = new SqlParameter("@KGneto", SqlDbType.Float);
                             // EIPresoNeto and EIPresoBruto are sent as the net and gross
@@ -529,10 +528,10 @@ namespace Alpha.Proceso.IXRONEX.DA.DA
             using (var cnn = new SqlConnection(connectionString))
             {
                 cnn.Open();
-                DynamicParameters my = new DynamicParameters();
-                my.AddDynamicParams(new { interno });
+                DynamicParameters parametros = new DynamicParameters();
+                parametros.AddDynamicParams(new { interno });
                 // The arguments are buffered = true and timeout = 60 seconds, with no transaction.
-                List<Descargas> xx = cnn.Query<Descargas>("Select * from dbo.descargas where interno = @interno", my, null, true, 60, CommandType.Text).ToList();
+                List<Descargas> descargas = cnn.Query<Descargas>("Select * from dbo.descargas where interno = @interno", parametros, null, true, 60, CommandType.Text).ToList();
             }
         }
     }
