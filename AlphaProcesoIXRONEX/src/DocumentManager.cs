@@ -46,8 +46,7 @@ namespace Alpha.ProcesoIXRONEX
                         document.EHFecha = line.Substring(2, 8).Trim();
                         document.EHHora = line.Substring(10, 4).Trim();
 
-                        string messageError = null;
-                        messageError = Mensajes.AsignarMensajeErrorEH(document);
+                        string messageError = Mensajes.AsignarMensajeErrorEH(document);
 
                         if (!string.IsNullOrEmpty(messageError))
                         {
@@ -72,7 +71,7 @@ namespace Alpha.ProcesoIXRONEX
                         // Convert.ToDateTime uses the current culture. An invalid or blank date
                         // throws, and the import ends in the catch without a line-specific
                         // message.
-                        document.EIFechaPartida = Convert.ToDateTime(String.Format("{0}/{1}/{2}", line.Substring(32, 2).Trim(), line.Substring(30, 2).Trim(), line.Substring(26, 4).Trim()));
+                        document.EIFechaPartida = Convert.ToDateTime(dateAux);
                         document.EIProducto = line.Substring(34, 25).Trim();
                         document.EITemp = line.Substring(59, 1).Trim();
 
@@ -130,27 +129,27 @@ namespace Alpha.ProcesoIXRONEX
                         document.EICustomUM = line.Substring(200, 2).Trim();
 
                         // Precio Unitario EI
-                        string auxPresenQ = line.Substring(202, 6).Trim();
-                        string auxPresenQtyDecimal = line.Substring(208, 4).Trim();
-                        string auxPresenQtyFull = auxPresenQ + "," + auxPresenQtyDecimal;
-                        double auxPresQty = 0;
+                        string auxPrecioUnitS = line.Substring(202, 6).Trim();
+                        string auxPrecioUnitDecimal = line.Substring(208, 4).Trim();
+                        string auxPrecioUnitFull = auxPrecioUnitS + "," + auxPrecioUnitDecimal;
+                        double auxPrecioUnit = 0;
                         // Leading and trailing zeros are stripped before parsing, so "000012,5000"
                         // becomes "12,5" (12.5). An all-zero amount reduces to "," and fails to
                         // parse, leaving the default value. Any '.' is turned into the comma
                         // separator.
-                        if (double.TryParse(auxPresenQtyFull.TrimStart('0').TrimEnd('0').Replace(".", ","), out auxPresQty))
+                        if (double.TryParse(auxPrecioUnitFull.TrimStart('0').TrimEnd('0').Replace(".", ","), out auxPrecioUnit))
                         {
-                            document.EIPrecioUnit = auxPresQty;
+                            document.EIPrecioUnit = auxPrecioUnit;
                         }
                         // FOB EI
                         string auxFobS = line.Substring(212, 8).Trim();
                         // This decimal part is not trimmed, unlike the other amount fields.
                         string auxFobD = line.Substring(220, 2);
-                        string auxQtyPresenCompleteFOB = auxFobS + "," + auxFobD;
-                        double auxPresDobFOB = 0;
-                        if (double.TryParse(auxQtyPresenCompleteFOB.TrimStart('0').TrimEnd('0').Replace(".", ","), out auxPresDobFOB))
+                        string auxFobFull = auxFobS + "," + auxFobD;
+                        double auxFob = 0;
+                        if (double.TryParse(auxFobFull.TrimStart('0').TrimEnd('0').Replace(".", ","), out auxFob))
                         {
-                            document.EIFob = auxPresDobFOB;
+                            document.EIFob = auxFob;
                         }
 
                         string auxPrBruto = line.Substring(222, 9).Trim();
@@ -172,12 +171,12 @@ namespace Alpha.ProcesoIXRONEX
                         }
 
                         //Pkg
-                        double auxPPesonetoSfPkg = 0;
+                        double auxQtyPackage = 0;
                         // The package count is a single five-character field with no separate
                         // decimal part.
-                        if (double.TryParse(line.Substring(246, 5).TrimStart('0').Replace(".", ","), out auxPPesonetoSfPkg))
+                        if (double.TryParse(line.Substring(246, 5).TrimStart('0').Replace(".", ","), out auxQtyPackage))
                         {
-                            document.EIQryPackage = auxPPesonetoSfPkg;
+                            document.EIQryPackage = auxQtyPackage;
                         }
 
                         document.EIMarcas = line.Substring(251, 50).Trim();
@@ -192,8 +191,7 @@ namespace Alpha.ProcesoIXRONEX
                         document.EIImporteC = line.Substring(367, 10).Trim();
 
                         //Validamos
-                        string messageError = null;
-                        messageError = Mensajes.AsignarMensajeErrorEI(document);
+                        string messageError = Mensajes.AsignarMensajeErrorEI(document);
 
                         if (!string.IsNullOrEmpty(messageError))
                         {
@@ -238,8 +236,7 @@ namespace Alpha.ProcesoIXRONEX
                         document.EAHechura = line.Substring(142, 1).Trim();
 
                         //Validamos
-                        string messageError = null;
-                        messageError = Mensajes.AsignarMensajeErrorEA(document);
+                        string messageError = Mensajes.AsignarMensajeErrorEA(document);
 
                         if (!string.IsNullOrEmpty(messageError))
                         {
@@ -346,9 +343,8 @@ namespace Alpha.ProcesoIXRONEX
 
 
                         //Antes de Agregar validamos los campos obligatorios ER
-                        string messageError = null;
                         // Required ER fields are checked only after every field has been read.
-                        messageError = Mensajes.AsignarMensajeErrorER(document);
+                        string messageError = Mensajes.AsignarMensajeErrorER(document);
 
                         if (!string.IsNullOrEmpty(messageError))
                         {
@@ -361,7 +357,6 @@ namespace Alpha.ProcesoIXRONEX
                     // Lines with an unrecognised prefix are added too, as a Document with no
                     // fields set.
                     documents.Add(document);
-                    document = null;
                     document = new Document();
                     linePosition++;
                 }

@@ -76,7 +76,7 @@ namespace Alpha.ProcesoIXRONEX
         private void guardarConfiguracion()
         {
             // Stores the index, not the catalogue id; -1 is saved when nothing is selected.
-            Utilidades.guardarAppConfig("catalogoSeleccionado", (cboCatalogoSeleccionado.SelectedIndex).ToString());
+            Utilidades.guardarAppConfig("catalogoSeleccionado", cboCatalogoSeleccionado.SelectedIndex.ToString());
         }
 
         private async Task loadInternos()
@@ -310,12 +310,12 @@ namespace Alpha.ProcesoIXRONEX
         {
             if (gridViewMainExpo.IsFocusedView)
             {
-                Caratula x = getFocusedItemRow();
+                Caratula caratula = getFocusedItemRow();
 
                 // When no row is focused, interno keeps any value from an earlier selection.
-                if (x != null)
+                if (caratula != null)
                 {
-                    interno = x.Interno;
+                    interno = caratula.Interno;
                 }
 
                 // Both a file and an interno are required; the file must be picked before the row.

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Menu;
-using System.Windows.Forms;
 
 namespace Alpha.ProcesoIXRONEX
 {
@@ -146,16 +145,16 @@ namespace Alpha.ProcesoIXRONEX
         private void gridViewMainArticulos_RowCellStyle(object sender, RowCellStyleEventArgs e)
         {
             GridView View = sender as GridView;
-            string yo = "";
-            string catalogo = "";
+            string ncmArticulo = "";
+            string ncmCatalogo = "";
             if (e.Column.FieldName == "EINADE")
             {
                 // The comparison uses display text, not raw values, so a column format or editor
                 // change alters what counts as a match. Two empty cells compare equal and show
                 // green.
-                yo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE"]);
-                catalogo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE_Catalogo"]);
-                if (yo == catalogo)
+                ncmArticulo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE"]);
+                ncmCatalogo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE_Catalogo"]);
+                if (ncmArticulo == ncmCatalogo)
                 {
                     e.Appearance.BackColor = System.Drawing.Color.Green;
                     e.Appearance.BackColor2 = System.Drawing.Color.LightGreen;
@@ -170,9 +169,9 @@ namespace Alpha.ProcesoIXRONEX
             // with the one above.
             if (e.Column.FieldName == "EINADE_Catalogo")
             {
-                yo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE"]);
-                catalogo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE_Catalogo"]);
-                if (yo == catalogo)
+                ncmArticulo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE"]);
+                ncmCatalogo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EINADE_Catalogo"]);
+                if (ncmArticulo == ncmCatalogo)
                 {
                     e.Appearance.BackColor = System.Drawing.Color.Green;
                     e.Appearance.BackColor2 = System.Drawing.Color.LightGreen;
@@ -187,15 +186,15 @@ namespace Alpha.ProcesoIXRONEX
 
 
 
-            string yo2 = "";
-            string catalogo2 = "";
+            string sufijoArticulo = "";
+            string sufijoCatalogo = "";
             // Same rule for suffixes, using its own variables so the tariff-code result does not
             // leak into this check.
             if (e.Column.FieldName == "EISufijo1")
             {
-                yo2 = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1"]);
-                catalogo2 = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1_Catalogo"]);
-                if (yo2 == catalogo2)
+                sufijoArticulo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1"]);
+                sufijoCatalogo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1_Catalogo"]);
+                if (sufijoArticulo == sufijoCatalogo)
                 {
                     e.Appearance.BackColor = System.Drawing.Color.Green;
                     e.Appearance.BackColor2 = System.Drawing.Color.LightGreen;
@@ -208,9 +207,9 @@ namespace Alpha.ProcesoIXRONEX
             }
             if (e.Column.FieldName == "EISufijo1_Catalogo")
             {
-                yo2 = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1"]);
-                catalogo2 = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1_Catalogo"]);
-                if (yo2 == catalogo2)
+                sufijoArticulo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1"]);
+                sufijoCatalogo = View.GetRowCellDisplayText(e.RowHandle, View.Columns["EISufijo1_Catalogo"]);
+                if (sufijoArticulo == sufijoCatalogo)
                 {
                     e.Appearance.BackColor = System.Drawing.Color.Green;
                     e.Appearance.BackColor2 = System.Drawing.Color.LightGreen;
