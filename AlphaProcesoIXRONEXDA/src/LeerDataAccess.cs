@@ -10,7 +10,7 @@ namespace Alpha.Proceso.IXRONEX.DA
     public static class LeerDataAccess
     {
         /// <summary>
-        /// Cuerda de conexión a la base de datos
+        /// Cadena de conexión a la base de datos
         /// </summary>
         public static string Connection;
 
