@@ -3,7 +3,11 @@
 # the program's role and database, and loads the schema and the stand-in data afresh. Run as root.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-pg_ctlcluster 15 main start 2>/dev/null || pg_ctlcluster 15 main status >/dev/null
+if ! pg_ctlcluster 15 main status >/dev/null 2>&1; then
+    # a server killed with its machine leaves its socket lock behind, which blocks the next start
+    rm -f /var/run/postgresql/.s.PGSQL.5432 /var/run/postgresql/.s.PGSQL.5432.lock
+    pg_ctlcluster 15 main start
+fi
 su postgres -c "psql -q -v ON_ERROR_STOP=1" <<'SQL'
 select 'create role alpha login password ''alpha''' where not exists (select from pg_roles where rolname = 'alpha') \gexec
 drop database if exists alpha;
